@@ -48,16 +48,17 @@ namespace Microsoft.Reporting.WinForms
 
 		public List<ReportDataSource> DataSources { get; } = new List<ReportDataSource>();
 
-		// The report definition's elements of this name, in whichever RDL namespace it uses.
-		internal IEnumerable<XElement> Definition(string name)
+		// The report definition's elements by their names, in whichever RDL namespace it uses.
+		internal ILookup<string, XElement> Definition()
 		{
-			return XDocument.Load(ReportPath).Descendants().Where(e => e.Name.LocalName == name);
+			return XDocument.Load(ReportPath).Descendants().ToLookup(e => e.Name.LocalName);
 		}
 
 		public void SetParameters(IEnumerable<ReportParameter> values)
 		{
+			ILookup<string, XElement> definition = Definition();
 			foreach (ReportParameter parameter in values) {
-				if (!Definition("ReportParameter").Any(e => (string)e.Attribute("Name") == parameter.Name)) {
+				if (!definition["ReportParameter"].Any(e => (string)e.Attribute("Name") == parameter.Name)) {
 					throw new System.ArgumentException("An attempt was made to set a report parameter '" + parameter.Name + "' that is not defined in this report.");
 				}
 				parameters[parameter.Name] = parameter.Value;
@@ -108,7 +109,8 @@ namespace Microsoft.Reporting.WinForms
 		public void RefreshReport()
 		{
 			Clear();
-			string dataSet = (string)LocalReport.Definition("DataSet").First().Attribute("Name");
+			ILookup<string, XElement> definition = LocalReport.Definition();
+			string dataSet = (string)definition["DataSet"].First().Attribute("Name");
 			ReportDataSource source = LocalReport.DataSources.FirstOrDefault(d => d.Name == dataSet);
 			grid.Visible = source != null;
 			if (source == null) {
@@ -116,7 +118,7 @@ namespace Microsoft.Reporting.WinForms
 				return;
 			}
 			heading.Text = string.Join(System.Environment.NewLine, LocalReport.parameters.Values);
-			string[] fields = LocalReport.Definition("DataField").Select(e => e.Value).ToArray();
+			string[] fields = definition["DataField"].Select(e => e.Value).ToArray();
 			DataTable rows = ((DataTable)source.Value).DefaultView.ToTable(false, fields);
 			grid.DataSource = rows;
 			// The grid makes no column of its own for a database image (byte[]).
