@@ -118,8 +118,10 @@ namespace Microsoft.Reporting.WinForms
 				return;
 			}
 			heading.Text = string.Join(System.Environment.NewLine, LocalReport.parameters.Values);
-			string[] fields = definition["DataField"].Select(e => e.Value).ToArray();
-			DataTable rows = ((DataTable)source.Value).DefaultView.ToTable(false, fields);
+			// A field missing from the data source gets no column; the real viewer only warns of it.
+			DataTable table = (DataTable)source.Value;
+			string[] fields = definition["DataField"].Select(e => e.Value).Where(table.Columns.Contains).ToArray();
+			DataTable rows = table.DefaultView.ToTable(false, fields);
 			grid.DataSource = rows;
 			// The grid makes no column of its own for a database image (byte[]).
 			foreach (DataColumn image in rows.Columns.Cast<DataColumn>().Where(c => c.DataType == typeof(byte[]))) {

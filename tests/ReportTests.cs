@@ -18,7 +18,7 @@ public class ReportTests : IDisposable
 
 	public ReportTests()
 	{
-		// The form writes its dates month first, as the Jet SQL it sends needs.
+		// A month-first culture; the range is also refreshed under a day-first one.
 		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		File.Delete(Database);
 		Sql(File.ReadAllText(Path.Combine(Application.StartupPath, "WebCam.sql")));
@@ -69,6 +69,22 @@ public class ReportTests : IDisposable
 
 	int Rows => Viewer.Controls.OfType<DataGridView>().Single().Rows.Count;
 
+	// Runs the action while closing each message box it shows; returns how many it showed.
+	int Messages(Action action)
+	{
+		int messages = 0;
+		Timer closer = new Timer { Interval = 200, Enabled = true };
+		closer.Tick += delegate {
+			foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) {
+				messages++;
+				message.Close();
+			}
+		};
+		action();
+		closer.Dispose();
+		return messages;
+	}
+
 	[Fact]
 	public void LoadWritesEachEmployeesTotalAndShowsTodaysCaptures()
 	{
@@ -81,13 +97,30 @@ public class ReportTests : IDisposable
 	}
 
 	[Fact]
-	public void RefreshShowsTheChosenRangeWithoutPictures()
+	public void AMissingDatabaseIsReportedAndLeavesAnEmptyReport()
 	{
-		form.Show();
-		Find<DateTimePicker>("dtpFrom").Value = DateTime.Today.AddDays(-3);
-		Find<CheckBox>("viewimages").Checked = false;
-		Find<Button>("btnViewReport").PerformClick();
+		File.Delete(Database);
 
+		Assert.Equal(4, Messages(form.Show));
+		Assert.Equal(0, Rows);
+	}
+
+	[Theory]
+	[InlineData("en-US")]
+	[InlineData("en-GB")]
+	public void RefreshShowsTheChosenRangeWithoutPictures(string culture)
+	{
+		CultureInfo.CurrentCulture = new CultureInfo(culture);
+		CheckBox viewimages = Find<CheckBox>("viewimages");
+		Assert.Equal(0, Messages(delegate {
+			form.Show();
+			Find<DateTimePicker>("dtpFrom").Value = DateTime.Today.AddDays(-3);
+			viewimages.Checked = false;
+			Find<Button>("btnViewReport").PerformClick();
+		}));
+
+		// A click on the box reaches it, not a control above it.
+		Assert.Same(viewimages, viewimages.Parent.GetChildAtPoint(viewimages.Location + new System.Drawing.Size(5, 5)));
 		Assert.Equal(new[] { "1 2.25 Hours", "2 2 Hours" }, TotalHours());
 		Assert.EndsWith("\\Log Report Without Pictures.rdlc", Viewer.LocalReport.ReportPath);
 		Assert.Equal(4, Rows);
@@ -112,23 +145,15 @@ public class ReportTests : IDisposable
 	public void PrintAndExportAreBlockedWithTheTrialMessage()
 	{
 		form.Show();
-		int messages = 0;
 		bool printCancelled = false, exportCancelled = false;
 		Viewer.Print += (sender, e) => printCancelled = e.Cancel;
 		Viewer.ReportExport += (sender, e) => exportCancelled = e.Cancel;
-		Timer closer = new Timer { Interval = 200, Enabled = true };
-		closer.Tick += delegate {
-			foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) {
-				messages++;
-				message.Close();
-			}
-		};
-		foreach (ToolStripItem button in Viewer.Controls.OfType<ToolStrip>().Single().Items) {
-			button.PerformClick();
-		}
-		closer.Dispose();
 
-		Assert.Equal(2, messages);
+		Assert.Equal(2, Messages(delegate {
+			foreach (ToolStripItem button in Viewer.Controls.OfType<ToolStrip>().Single().Items) {
+				button.PerformClick();
+			}
+		}));
 		Assert.True(printCancelled);
 		Assert.True(exportCancelled);
 	}

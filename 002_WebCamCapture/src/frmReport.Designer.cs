@@ -83,7 +83,7 @@ namespace WebCamCapture
 			this.viewimages.AutoSize = true;
 			this.viewimages.Checked = true;
 			this.viewimages.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.viewimages.Location = new System.Drawing.Point(313, 19);
+			this.viewimages.Location = new System.Drawing.Point(516, 19);
 			this.viewimages.Name = "viewimages";
 			this.viewimages.Size = new System.Drawing.Size(86, 17);
 			this.viewimages.TabIndex = 43;

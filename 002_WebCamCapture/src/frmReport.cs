@@ -4,6 +4,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Data.OleDb;
 using System.Data;
+using System.Globalization;
 
 namespace WebCamCapture
 {
@@ -190,17 +191,17 @@ namespace WebCamCapture
 				
 				switch (logintype) {
 					case 1:
-						// The dates are inserted as Jet #...# literals using the machine's short
-						// date format, while CaptureDate is cut to mm/dd/yyyy. The filter
-						// therefore lines up with month-first short date settings. Both ends are
-						// inclusive whole days, because the capture time is dropped first.
-						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "#";
+						// The dates are inserted as Jet #...# literals, which Jet reads month first
+						// whatever the machine's date settings, and CaptureDate is cut to
+						// mm/dd/yyyy. Both ends are inclusive whole days, because the capture time
+						// is dropped first.
+						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
 						break;
 					case 2:
-						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "# AND EmployeeLoginId = ?";
+						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND EmployeeLoginId = ?";
 						break;
 					default:
-						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "#";
+						strSQLquery = "select * from qryData where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
 						break;
 				}
 				da = new OleDbDataAdapter(strSQLquery, cn);
@@ -216,10 +217,10 @@ namespace WebCamCapture
 			} finally {
 				cn.Close();
 			}
-			// If the query fails, the DataSet has no table and this line throws after the error
-			// message is shown. If the connection could not be created, the Close call in finally
-			// throws first.
-			return ds.Tables[0];
+			// If the query fails, the DataSet has no table and an empty one is returned after the
+			// error message is shown. If the connection could not be created, the Close call in
+			// finally throws first.
+			return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
 		}
 
         private DataTable GetAllTotalHoursTable()
@@ -236,13 +237,13 @@ namespace WebCamCapture
                 switch (logintype)
                 {
                     case 1:
-                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "#";
+                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                         break;
                     case 2:
-                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "# AND EmployeeID = ?";
+                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND EmployeeID = ?";
                         break;
                     default:
-                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToShortDateString() + "# AND #" + dtpTo.Value.ToShortDateString() + "#";
+                        strSQLquery = "select * from tblWebCam where cdate(format(CaptureDate,'mm/dd/yyyy')) between #" + dtpFrom.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# AND #" + dtpTo.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                         break;
                 }
                 da = new OleDbDataAdapter(strSQLquery, cn);
@@ -260,7 +261,7 @@ namespace WebCamCapture
             {
                 cn.Close();
             }
-            return ds.Tables[0];
+            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 		private DataTable GetEmployeeList()
 		{
@@ -279,7 +280,7 @@ namespace WebCamCapture
 			} finally {
 				cn.Close();
 			}
-            return ds.Tables[0];
+            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
 		}
 		
 		private string GetEmployeeIDFromLoginId()
