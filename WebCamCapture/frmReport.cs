@@ -26,8 +26,7 @@ namespace WebCamCapture
 		/// </summary>
 		private void LoadReport()
 		{
-			DataTable dt = new DataTable();
-			dt = GetDataTbl();
+			DataTable dt = GetDataTbl();
 			Reports.Clear();
 			string rdlcpath;
 		
@@ -120,22 +119,19 @@ namespace WebCamCapture
             TimeSpan calculatedtime;
             foreach (DataRow emp in EmpList.Rows)
             {
-                calculatedtime = new TimeSpan(0, 0, 0, 0);
+                calculatedtime = TimeSpan.Zero;
                 // The whole capture table is rescanned for each employee, so the work grows as
                 // employees times captures.
                 foreach (DataRow dr in AllTotalHoursTable.Rows)
                 {
-                    string emptimeid = emp["ID"].ToString();
-                    string emptimeid2 = dr["EmployeeID"].ToString();
                     if (emp["ID"].ToString() == dr["EmployeeID"].ToString())
                     {
-                        emptimeid = dr["TotalTime"].ToString();
                         // Blank TotalTime values are skipped so that TimeSpan.Parse never sees an
                         // empty string. Any other text that does not parse as a time throws out of
                         // this method, because nothing here catches it.
                         if (dr["TotalTime"].ToString().Length > 0)
                         {
-                            calculatedtime = (AddTime(calculatedtime, dr["TotalTime"].ToString()));
+                            calculatedtime = AddTime(calculatedtime, dr["TotalTime"].ToString());
                         }
                     }
                 }
@@ -151,10 +147,7 @@ namespace WebCamCapture
         /// </summary>
         private TimeSpan AddTime(TimeSpan time1,string time2)
         {
-            TimeSpan parsedtime = new TimeSpan(0, 0, 0, 0);
-            parsedtime = parsedtime.Add(time1);
-            parsedtime=parsedtime.Add(TimeSpan.Parse(time2));
-            return parsedtime;
+            return time1.Add(TimeSpan.Parse(time2));
         }
 
         private void ClearTotalHours()
@@ -163,7 +156,7 @@ namespace WebCamCapture
 
             try
             {
-                cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\\\WebCam.mdb;Persist Security Info=False");
+                cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\WebCam.mdb;Persist Security Info=False");
                 cn.Open();
                 string strSQLquery = "DELETE * FROM TotalHours";
                 OleDbCommand cmd = new OleDbCommand(strSQLquery, cn);
@@ -316,7 +309,7 @@ namespace WebCamCapture
 
             try
             {
-                cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\\\WebCam.mdb;Persist Security Info=False");
+                cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\WebCam.mdb;Persist Security Info=False");
                 cn.Open();
                 string strSQLquery = "INSERT INTO TotalHours ( EmployeeId, SelectedTotalHours) Values (?, ?) ";
                 OleDbCommand cmd = new OleDbCommand(strSQLquery, cn);
